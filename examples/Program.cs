@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using CheetahRobot.Common;
 
 namespace CheetahRobot.Example
@@ -14,6 +15,13 @@ namespace CheetahRobot.Example
 			Console.WriteLine("License.lic in " + Environment.CurrentDirectory + (licenseIsValid ? " is valid" : " is not valid"));
 			if (licenseInfo != null)
 				Console.WriteLine("Licensed to " + licenseInfo.FirstName + " " + licenseInfo.LastName);
+
+			// With a past date the library's message box shows, and the process ends once it is closed.
+			if (args.Length > 0)
+			{
+				LicenseHelpers.CheckExpirationDate(DateTime.Parse(args[0], CultureInfo.InvariantCulture));
+				Console.WriteLine("The expiry date " + args[0] + " has not passed");
+			}
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -117,7 +118,7 @@ namespace CheetahRobot.Common
 			// its thread until one time query succeeds.
 			Retry.Do(() =>
 			{
-				var ntpClient = new NtpConnection("ir.pool.ntp.org");
+				var ntpClient = new NtpConnection(ConfigurationManager.AppSettings["NtpServer"] ?? "ir.pool.ntp.org");
 				// UTC from the time server is converted to local time, so expireDate is compared
 				// as local time.
 				var currentTime = ntpClient.GetUtc().ToLocalTime();
