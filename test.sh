@@ -1,6 +1,6 @@
 #!/bin/bash
 # Installs what is missing on this machine, builds the library, its example and its tests, starts
-# the local NTP server, and runs the tests under Xvfb.
+# the local NTP server and the symbols server's stand-in, and runs the tests under Xvfb.
 set -euo pipefail
 cd "$(dirname "$0")"
 
@@ -14,7 +14,10 @@ if [ -n "$missing" ]; then
 fi
 
 dotnet build examples
+dotnet build stubs/SymbolsServer
 
-chronyd -x -f "$PWD/stubs/chrony.conf"
-trap 'pkill -f "chronyd -x -f $PWD/stubs/chrony.conf"' EXIT
+pgrep -f "chronyd -x -f $PWD/stubs/chrony.conf" >/dev/null || chronyd -x -f "$PWD/stubs/chrony.conf"
+mono stubs/SymbolsServer/bin/Debug/net48/SymbolsServer.exe http://127.0.0.1:18080/ stubs/SymbolsServer/symbols.json &
+trap 'kill %1; pkill -f "chronyd -x -f $PWD/stubs/chrony.conf"' EXIT
+timeout 30 bash -c 'until (echo > /dev/tcp/127.0.0.1/18080) 2>/dev/null; do sleep 0.2; done'
 timeout 1200 xvfb-run -a dotnet test tests

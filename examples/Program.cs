@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using CheetahRobot.Common;
 
 namespace CheetahRobot.Example
@@ -22,6 +23,9 @@ namespace CheetahRobot.Example
 				LicenseHelpers.CheckExpirationDate(DateTime.Parse(args[0], CultureInfo.InvariantCulture));
 				Console.WriteLine("The expiry date " + args[0] + " has not passed");
 			}
+
+			var symbols = TadbirHelpers.GetSymbolsListFromTadbir();
+			Console.WriteLine(symbols.Count + " symbols: " + string.Join(", ", symbols.Take(5).Select(a => a.SymbolName)));
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Configuration;
 using System.Text;
 using Newtonsoft.Json;
 
@@ -14,7 +15,7 @@ namespace CheetahRobot.Common
 		public static List<SymbolInfo> GetSymbolsListFromTadbir()
 		{
 			// The query string is URL-encoded JSON selecting Type ALL21 and language Fa.
-			var url = "https://core.tadbirrlc.com//StocksHandler.ashx?%7B%22Type%22:%22ALL21%22,%22la%22:%22Fa%22%7D";
+			var url = ConfigurationManager.AppSettings["TadbirSymbolsUrl"] ?? "https://core.tadbirrlc.com//StocksHandler.ashx?%7B%22Type%22:%22ALL21%22,%22la%22:%22Fa%22%7D";
 			// Uses a 10 second timeout and no gzip decompression.
 			using (var client = new MyWebClient(System.TimeSpan.FromSeconds(10), false))
 			{
