@@ -26,6 +26,16 @@ namespace CheetahRobot.Example
 
 			var symbols = TadbirHelpers.GetSymbolsListFromTadbir();
 			Console.WriteLine(symbols.Count + " symbols: " + string.Join(", ", symbols.Take(5).Select(a => a.SymbolName)));
+
+			var system = SystemInformation.GetInformation();
+			Console.WriteLine("Operating system: " + system.OperatingSystem);
+			foreach (var processor in system.Processors)
+				Console.WriteLine("Processor: " + processor.Name + ", " + processor.NumberOfLogicalProcessors + " logical processors, id " + processor.ProcessorId);
+			Console.WriteLine("Memory: " + system.FreePhysicalMemory.ToString("0.0") + " of " + system.TotalPhysicalMemory.ToString("0.0") + " GiB free");
+			foreach (var disk in system.DiskDrives)
+				Console.WriteLine("Disk: " + disk.Model + " on " + disk.InterfaceType + ", serial " + disk.SerialNo + ", mounted at " + string.Join(" ", disk.Partitions));
+			foreach (var drive in system.LoggicalDrives.Where(a => a.Size > 0))
+				Console.WriteLine("Drive " + drive.Name + ": " + drive.FreeSpace.ToString("0.0") + " of " + drive.Size.ToString("0.0") + " GiB free");
 		}
 	}
 }
