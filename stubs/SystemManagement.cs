@@ -21,7 +21,6 @@ namespace System.Management
 
 		public List<ManagementObject> Get()
 		{
-			var memory = Pairs(File.ReadAllLines("/proc/meminfo"), ':');
 			switch (_className)
 			{
 				case "Win32_Processor":
@@ -41,14 +40,14 @@ namespace System.Management
 				case "Win32_PhysicalMemory":
 					return new List<ManagementObject>
 					{
-						new ManagementObject { ["Tag"] = "Physical Memory 0", ["Capacity"] = KiloBytes(memory["MemTotal"]) * 1024, ["Speed"] = 0 }
+						new ManagementObject { ["Tag"] = "Physical Memory 0", ["Capacity"] = MemoryKiloBytes("MemTotal") * 1024, ["Speed"] = 0 }
 					};
 				case "Win32_OperatingSystem":
 					return new List<ManagementObject>
 					{
 						new ManagementObject
 						{
-							["FreePhysicalMemory"] = KiloBytes(memory["MemAvailable"]),
+							["FreePhysicalMemory"] = MemoryKiloBytes("MemAvailable"),
 							["Caption"] = Pairs(File.ReadAllLines("/etc/os-release"), '=')["PRETTY_NAME"],
 						}
 					};
@@ -142,9 +141,9 @@ namespace System.Management
 			return fields.TryGetValue(name, out var value) ? value : null;
 		}
 
-		private static long KiloBytes(string value)
+		private static long MemoryKiloBytes(string name)
 		{
-			return long.Parse(value.Split(' ')[0]);
+			return long.Parse(Pairs(File.ReadAllLines("/proc/meminfo"), ':')[name].Split(' ')[0]);
 		}
 
 		private static string ReadTrimmed(string path)
