@@ -99,7 +99,7 @@ namespace System.Management
 		/// </summary>
 		private static List<ManagementObject> DiskDrives()
 		{
-			var mounts = File.ReadAllLines("/proc/mounts").Select(line => line.Split(' '));
+			var mounts = File.ReadAllLines("/proc/mounts").Select(line => line.Split(' ')).ToList();
 			return Directory.GetDirectories("/sys/block").Where(disk => Directory.Exists(disk + "/device")).Select(disk =>
 			{
 				var name = Path.GetFileName(disk);
