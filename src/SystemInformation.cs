@@ -80,21 +80,30 @@ namespace CheetahRobot.Common
 			var loggicalDisks = GetWin32LogicalDisk();
 			info.LoggicalDrives = loggicalDisks;
 
-			var diskDrives = GetWin32DiskDrives();
-			info.DiskDrives = diskDrives;
+			try
+			{
+				var diskDrives = GetWin32DiskDrives();
+				info.DiskDrives = diskDrives;
+			}
+			catch (Exception ex)
+			{
+			}
 
 			try
 			{
-				var searcher = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_PhysicalMemory");
-				info.PhysicalMemories = new List<Win32PhysicalMemory>();
-				foreach (System.Management.ManagementObject queryObj in searcher.Get())
+				using (var searcher = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_PhysicalMemory"))
+				using (var results = searcher.Get())
 				{
-					var pm = new Win32PhysicalMemory();
-					info.PhysicalMemories.Add(pm);
-					var queryObjProperties = queryObj.Properties;
-					pm.Tag = Convert.ToString(queryObjProperties["Tag"].Value);
-					pm.Speed = Convert.ToDouble(queryObjProperties["Speed"].Value);
-					pm.Capacity = Convert.ToDouble(queryObjProperties["Capacity"].Value) * ByteToGbCoeff;
+					info.PhysicalMemories = new List<Win32PhysicalMemory>();
+					foreach (System.Management.ManagementObject queryObj in results)
+					{
+						var pm = new Win32PhysicalMemory();
+						info.PhysicalMemories.Add(pm);
+						var queryObjProperties = queryObj.Properties;
+						pm.Tag = Convert.ToString(queryObjProperties["Tag"].Value);
+						pm.Speed = Convert.ToDouble(queryObjProperties["Speed"].Value);
+						pm.Capacity = Convert.ToDouble(queryObjProperties["Capacity"].Value) * ByteToGbCoeff;
+					}
 				}
 				// The total is in GiB, summed over the installed modules.
 				info.TotalPhysicalMemory = info.PhysicalMemories.Sum(a => a.Capacity);
@@ -105,13 +114,16 @@ namespace CheetahRobot.Common
 
 			try
 			{
-				var searcher2 = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem");
-				// If several instances are returned, the last one wins.
-				foreach (System.Management.ManagementObject queryObj in searcher2.Get())
+				using (var searcher2 = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem"))
+				using (var results = searcher2.Get())
 				{
-					var queryObjProperties = queryObj.Properties;
-					info.FreePhysicalMemory = Convert.ToDouble(queryObjProperties["FreePhysicalMemory"].Value) * KByteToGbCoeff;
-					info.OperatingSystem = Convert.ToString(queryObjProperties["Caption"].Value);
+					// If several instances are returned, the last one wins.
+					foreach (System.Management.ManagementObject queryObj in results)
+					{
+						var queryObjProperties = queryObj.Properties;
+						info.FreePhysicalMemory = Convert.ToDouble(queryObjProperties["FreePhysicalMemory"].Value) * KByteToGbCoeff;
+						info.OperatingSystem = Convert.ToString(queryObjProperties["Caption"].Value);
+					}
 				}
 			}
 			catch (Exception ex)
@@ -120,12 +132,15 @@ namespace CheetahRobot.Common
 
 			try
 			{
-				var searcher3 = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_ComputerSystem");
-				foreach (System.Management.ManagementObject queryObj in searcher3.Get())
+				using (var searcher3 = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_ComputerSystem"))
+				using (var results = searcher3.Get())
 				{
-					var queryObjProperties = queryObj.Properties;
-					info.Manufacturer = queryObjProperties["Manufacturer"].Value.ToString();
-					info.Model = queryObjProperties["Model"].Value.ToString();
+					foreach (System.Management.ManagementObject queryObj in results)
+					{
+						var queryObjProperties = queryObj.Properties;
+						info.Manufacturer = queryObjProperties["Manufacturer"].Value.ToString();
+						info.Model = queryObjProperties["Model"].Value.ToString();
+					}
 				}
 			}
 			catch (Exception ex)
@@ -154,34 +169,42 @@ namespace CheetahRobot.Common
 		public static List<HardDrive> GetWin32DiskDrives()
 		{
 			var ret = new List<HardDrive>();
-			var searcher = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive");
-
-			foreach (System.Management.ManagementObject wmi_HD in searcher.Get())
+			using (var searcher = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive"))
+			using (var results = searcher.Get())
 			{
-				var hd = new HardDrive();
-				hd.Model = wmi_HD["Model"].ToString();
-				hd.InterfaceType = wmi_HD["InterfaceType"].ToString();
-				hd.Caption = wmi_HD["Caption"].ToString();
-				var serialNumber = wmi_HD.GetPropertyValue("SerialNumber");
-				// A drive without a serial number leaves SerialNo null.
-				if (serialNumber != null)
+				foreach (System.Management.ManagementObject wmi_HD in results)
 				{
-					hd.SerialNo = serialNumber.ToString().Trim();
-				}
-
-
-				// Partitions collects drive names such as "C:" from each partition's logical
-				// disks.
-				foreach (System.Management.ManagementObject partition in wmi_HD.GetRelated("Win32_DiskPartition"))
-				{
-					foreach (System.Management.ManagementObject logicalDisk in partition.GetRelated("Win32_LogicalDisk"))
+					var hd = new HardDrive();
+					hd.Model = wmi_HD["Model"].ToString();
+					hd.InterfaceType = wmi_HD["InterfaceType"].ToString();
+					hd.Caption = wmi_HD["Caption"].ToString();
+					var serialNumber = wmi_HD.GetPropertyValue("SerialNumber");
+					// A drive without a serial number leaves SerialNo null.
+					if (serialNumber != null)
 					{
-						var driveLabel = logicalDisk["Name"].ToString();
-						hd.Partitions.Add(driveLabel);
+						hd.SerialNo = serialNumber.ToString().Trim();
 					}
-				}
 
-				ret.Add(hd);
+
+					// Partitions collects drive names such as "C:" from each partition's logical
+					// disks.
+					using (var partitions = wmi_HD.GetRelated("Win32_DiskPartition"))
+					{
+						foreach (System.Management.ManagementObject partition in partitions)
+						{
+							using (var logicalDisks = partition.GetRelated("Win32_LogicalDisk"))
+							{
+								foreach (System.Management.ManagementObject logicalDisk in logicalDisks)
+								{
+									var driveLabel = logicalDisk["Name"].ToString();
+									hd.Partitions.Add(driveLabel);
+								}
+							}
+						}
+					}
+
+					ret.Add(hd);
+				}
 			}
 
 			return ret;
@@ -202,19 +225,22 @@ namespace CheetahRobot.Common
 		{
 			try
 			{
-				var searcher4 = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_LogicalDisk");
 				var loggicalDisks = new List<Win32LogicalDisk>();
 
-				foreach (System.Management.ManagementObject queryObj in searcher4.Get())
+				using (var searcher4 = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_LogicalDisk"))
+				using (var results = searcher4.Get())
 				{
-					Win32LogicalDisk loggicalDisk = new Win32LogicalDisk();
-					loggicalDisks.Add(loggicalDisk);
-					var queryObjProperties = queryObj.Properties;
-					loggicalDisk.Name = Convert.ToString(queryObjProperties["Name"].Value);
-					loggicalDisk.VolumeName = Convert.ToString(queryObjProperties["VolumeName"].Value);
-					loggicalDisk.Size = Convert.ToDouble(queryObjProperties["Size"].Value) * ByteToGbCoeff;
-					loggicalDisk.FreeSpace = Convert.ToDouble(queryObjProperties["FreeSpace"].Value) * ByteToGbCoeff;
-					loggicalDisk.DriveType = Convert.ToInt32(queryObjProperties["DriveType"].Value);
+					foreach (System.Management.ManagementObject queryObj in results)
+					{
+						Win32LogicalDisk loggicalDisk = new Win32LogicalDisk();
+						loggicalDisks.Add(loggicalDisk);
+						var queryObjProperties = queryObj.Properties;
+						loggicalDisk.Name = Convert.ToString(queryObjProperties["Name"].Value);
+						loggicalDisk.VolumeName = Convert.ToString(queryObjProperties["VolumeName"].Value);
+						loggicalDisk.Size = Convert.ToDouble(queryObjProperties["Size"].Value) * ByteToGbCoeff;
+						loggicalDisk.FreeSpace = Convert.ToDouble(queryObjProperties["FreeSpace"].Value) * ByteToGbCoeff;
+						loggicalDisk.DriveType = Convert.ToInt32(queryObjProperties["DriveType"].Value);
+					}
 				}
 
 				return loggicalDisks;
@@ -227,30 +253,35 @@ namespace CheetahRobot.Common
 
 		public static List<Win32Processor> GetWin32Processor()
 		{
-			var searcher = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_Processor");
-			try
+			using (var searcher = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_Processor"))
 			{
-				var processors = new List<Win32Processor>();
-
-				foreach (System.Management.ManagementObject queryObj in searcher.Get())
+				try
 				{
-					var processor = new Win32Processor();
-					processors.Add(processor);
-					var queryObjProperties = queryObj.Properties;
-					processor.Name = Convert.ToString(queryObjProperties["Name"].Value);
-					processor.Manufacturer = Convert.ToString(queryObjProperties["Manufacturer"].Value);
-					processor.MaxClockSpeed = Convert.ToDouble(queryObjProperties["MaxClockSpeed"].Value);
-					processor.NumberOfCores = Convert.ToInt32(queryObjProperties["NumberOfCores"].Value);
-					processor.NumberOfLogicalProcessors = Convert.ToInt32(queryObjProperties["NumberOfLogicalProcessors"].Value);
-					// Trimmed so it compares directly with the trimmed licence CPUID.
-					processor.ProcessorId = queryObjProperties["ProcessorId"].Value.ToString().Trim();
-				}
+					var processors = new List<Win32Processor>();
 
-				return processors;
-			}
-			catch (Exception ex)
-			{
-				return null;
+					using (var results = searcher.Get())
+					{
+						foreach (System.Management.ManagementObject queryObj in results)
+						{
+							var processor = new Win32Processor();
+							processors.Add(processor);
+							var queryObjProperties = queryObj.Properties;
+							processor.Name = Convert.ToString(queryObjProperties["Name"].Value);
+							processor.Manufacturer = Convert.ToString(queryObjProperties["Manufacturer"].Value);
+							processor.MaxClockSpeed = Convert.ToDouble(queryObjProperties["MaxClockSpeed"].Value);
+							processor.NumberOfCores = Convert.ToInt32(queryObjProperties["NumberOfCores"].Value);
+							processor.NumberOfLogicalProcessors = Convert.ToInt32(queryObjProperties["NumberOfLogicalProcessors"].Value);
+							// Trimmed so it compares directly with the trimmed licence CPUID.
+							processor.ProcessorId = queryObjProperties["ProcessorId"].Value.ToString().Trim();
+						}
+					}
+
+					return processors;
+				}
+				catch (Exception ex)
+				{
+					return null;
+				}
 			}
 		}
 

@@ -10,7 +10,7 @@ using System.Text;
 
 namespace System.Management
 {
-	public class ManagementObjectSearcher
+	public class ManagementObjectSearcher : IDisposable
 	{
 		private readonly string _className;
 
@@ -19,7 +19,19 @@ namespace System.Management
 			_className = query.Split(' ').Last();
 		}
 
-		public List<ManagementObject> Get()
+		public ManagementObjectCollection Get()
+		{
+			return new ManagementObjectCollection(Query());
+		}
+
+		/// <summary>
+		/// The stand-in holds nothing to release.
+		/// </summary>
+		public void Dispose()
+		{
+		}
+
+		private List<ManagementObject> Query()
 		{
 			switch (_className)
 			{
@@ -180,9 +192,23 @@ namespace System.Management
 			return this[propertyName];
 		}
 
-		public List<ManagementObject> GetRelated(string relatedClass)
+		public ManagementObjectCollection GetRelated(string relatedClass)
 		{
-			return Related[relatedClass];
+			return new ManagementObjectCollection(Related[relatedClass]);
+		}
+	}
+
+	/// <summary>
+	/// The objects that a query or GetRelated answers; the stand-in holds nothing to release.
+	/// </summary>
+	public class ManagementObjectCollection : List<ManagementObject>, IDisposable
+	{
+		public ManagementObjectCollection(IEnumerable<ManagementObject> objects) : base(objects)
+		{
+		}
+
+		public void Dispose()
+		{
 		}
 	}
 
