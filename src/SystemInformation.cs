@@ -114,8 +114,8 @@ namespace CheetahRobot.Common
 
 			try
 			{
-				using (var searcher2 = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem"))
-				using (var results = searcher2.Get())
+				using (var searcher = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem"))
+				using (var results = searcher.Get())
 				{
 					// If several instances are returned, the last one wins.
 					foreach (System.Management.ManagementObject queryObj in results)
@@ -132,8 +132,8 @@ namespace CheetahRobot.Common
 
 			try
 			{
-				using (var searcher3 = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_ComputerSystem"))
-				using (var results = searcher3.Get())
+				using (var searcher = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_ComputerSystem"))
+				using (var results = searcher.Get())
 				{
 					foreach (System.Management.ManagementObject queryObj in results)
 					{
@@ -149,11 +149,11 @@ namespace CheetahRobot.Common
 
 			try
 			{
-				using (PerformanceCounter peformanceCounter2 = new PerformanceCounter("System", "System Up Time"))
+				using (PerformanceCounter performanceCounter = new PerformanceCounter("System", "System Up Time"))
 				{
 					// The first read primes the counter. The second gives seconds since boot.
-					peformanceCounter2.NextValue();
-					info.UpTime = TimeSpan.FromSeconds(peformanceCounter2.NextValue());
+					performanceCounter.NextValue();
+					info.UpTime = TimeSpan.FromSeconds(performanceCounter.NextValue());
 				}
 			}
 			catch (Exception ex)
@@ -227,8 +227,8 @@ namespace CheetahRobot.Common
 			{
 				var loggicalDisks = new List<Win32LogicalDisk>();
 
-				using (var searcher4 = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_LogicalDisk"))
-				using (var results = searcher4.Get())
+				using (var searcher = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_LogicalDisk"))
+				using (var results = searcher.Get())
 				{
 					foreach (System.Management.ManagementObject queryObj in results)
 					{
