@@ -32,8 +32,7 @@ namespace CheetahRobot.Common
 				: @this.Length;
 			if (endIndex < 0) { throw new ArgumentException("until: Failed to find an instance of the last anchor"); }
 
-			var subString = @this.Substring(startIndex, endIndex - startIndex);
-			return subString;
+			return @this.Substring(startIndex, endIndex - startIndex);
 		}
 
 		/// <summary>

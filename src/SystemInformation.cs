@@ -74,16 +74,13 @@ namespace CheetahRobot.Common
 			{
 			}
 
-			var processors = GetWin32Processor();
-			info.Processors = processors;
+			info.Processors = GetWin32Processor();
 
-			var loggicalDisks = GetWin32LogicalDisk();
-			info.LoggicalDrives = loggicalDisks;
+			info.LoggicalDrives = GetWin32LogicalDisk();
 
 			try
 			{
-				var diskDrives = GetWin32DiskDrives();
-				info.DiskDrives = diskDrives;
+				info.DiskDrives = GetWin32DiskDrives();
 			}
 			catch (Exception ex)
 			{
